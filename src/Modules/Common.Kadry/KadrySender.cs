@@ -256,7 +256,7 @@ namespace Common.Kadry
 
         private void AddCzasPracyUmowaZlec(PracownikItem p, IProgress<ProgressItem> progress, int i)
         {
-            List<UmowaZlecenieItem> pracCzasyPracy = kadrySynchronization.GetCzasPracyUmowaZlecenie(p);
+            kadrySynchronization.GetCzasPracyUmowaZlecenie(p);
             foreach (UmowaZlecenieItem pc in p.UmowyZlecenie)
             {
                 kadryFk.AddCzasPracyUmowaZlecenie(pc);

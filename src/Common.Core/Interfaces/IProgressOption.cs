@@ -1,0 +1,9 @@
+namespace Common.Core.Interfaces
+{
+    /// <summary>
+    /// opcje jednego uruchomienia działania
+    /// </summary>
+    public interface IProgressOption
+    {
+    }
+}

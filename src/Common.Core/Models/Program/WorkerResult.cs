@@ -1,0 +1,7 @@
+namespace Common.Core.Models.Program
+{
+    public class WorkerResult
+    {
+        public bool Success { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Meltalix.Data.Items
+{
+    public class FirmaItem
+    {
+        public string NIP { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Meltalix.Data.Items
+{
+    public class ListaPlacItem
+    {
+        public int ID { get; set; }
+    }
+}
