@@ -25,6 +25,7 @@ namespace Common.Kadry.Workers
             //kadrowe
             SendReportItem sendScheduleItem = new SendReportItem();
             sendScheduleItem.Pracownicy = prac;
+            sendScheduleItem.Wydruki = wTypes;
 
             kadrySender.SendReports(null, sendScheduleItem);
         }
