@@ -6,7 +6,7 @@ namespace Meltalix.DB
 {
     public static class Savers
     {
-        public static PlikiKontrahenta AddPlikKontrahenta(ISession session, Uzytkownicy user, string sciezka, string nazwa, Kontrahenci knt,
+        public static void AddPlikKontrahenta(ISession session, Uzytkownicy user, string sciezka, string nazwa, Kontrahenci knt,
             RodzajPlikuKnt rodzaj, string uwagi, string opis, string idWeb)
         {
             PlikiKontrahenta plik = new PlikiKontrahenta()
@@ -18,7 +18,6 @@ namespace Meltalix.DB
                 session.Save(plik);
                 tr.Commit();
             }
-            return plik;
         }
     }
 }

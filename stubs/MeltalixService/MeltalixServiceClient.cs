@@ -27,7 +27,7 @@ namespace Meltalix.Business.MeltalixService
             string hireDate, string releaseDate, string workTime, string employment, string vacationUsed, string vacationLeft,
             string position, string nip, out string errMsg)
         {
-            return InsertOrUpdate(sessionKey, apiKey, nip, "employees", new JObject
+            return InsertOrUpdate(sessionKey, apiKey, nip, "employees", "acronym", new JObject
             {
                 ["acronym"] = acronym, ["firstName"] = firstName, ["lastName"] = lastName, ["hireDate"] = hireDate,
                 ["releaseDate"] = releaseDate, ["workTime"] = workTime, ["employment"] = employment,
@@ -38,7 +38,7 @@ namespace Meltalix.Business.MeltalixService
         public string hrParttimerInsertOrUpdate(string sessionKey, string apiKey, string number, string employeeId, string employeeAcronym,
             string title, string start, string stop, string nip, out string errMsg)
         {
-            return InsertOrUpdate(sessionKey, apiKey, nip, "parttimers", new JObject
+            return InsertOrUpdate(sessionKey, apiKey, nip, "parttimers", "number", new JObject
             {
                 ["number"] = number, ["employeeId"] = employeeId, ["employeeAcronym"] = employeeAcronym, ["title"] = title,
                 ["start"] = start, ["stop"] = stop
@@ -48,8 +48,9 @@ namespace Meltalix.Business.MeltalixService
         public absenceItem[] getEmployeeAbsences(string sessionKey, string apiKey, string acronym, string year, string month, string nip, out string errMsg)
         {
             Sprawdz(sessionKey, apiKey);
-            string od = new DateTime(int.Parse(year), int.Parse(month), 1).ToString("yyyy-MM-dd");
-            string @do = new DateTime(int.Parse(year), int.Parse(month), 1).AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd");
+            DateTime miesiac = new DateTime(int.Parse(year), int.Parse(month), 1);
+            string od = miesiac.ToString("yyyy-MM-dd");
+            string @do = miesiac.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd");
             errMsg = string.Empty;
             return Wybierz<absenceItem>(nip, "absences", a => (string)a["acronym"] == acronym
                 && string.CompareOrdinal((string)a["start"], @do) <= 0 && string.CompareOrdinal((string)a["stop"], od) >= 0);
@@ -97,12 +98,11 @@ namespace Meltalix.Business.MeltalixService
             return StubData.Lista(Firma(nip), nazwa).Where(warunek).Select(a => a.ToObject<T>()).ToArray();
         }
 
-        private static string InsertOrUpdate(string sessionKey, string apiKey, string nip, string nazwa, JObject rekord, out string errMsg)
+        private static string InsertOrUpdate(string sessionKey, string apiKey, string nip, string nazwa, string klucz, JObject rekord, out string errMsg)
         {
             Sprawdz(sessionKey, apiKey);
             JObject firma = Firma(nip);
             JArray lista = StubData.Lista(firma, nazwa);
-            string klucz = rekord.Properties().First().Name;
             JToken stary = lista.FirstOrDefault(a => (string)a[klucz] == (string)rekord[klucz]);
             rekord["id"] = stary != null ? (string)stary["id"] : (lista.Count + 1).ToString();
             if (stary != null)
