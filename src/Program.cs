@@ -42,7 +42,7 @@ public static class Program
         }
         WorkerCore worker = (WorkerCore)Activator.CreateInstance(typ);
         worker.Init(new ContextApp(), new WorkerData { UserFk = args[1], PassFk = args[2] });
-        return ((IWorker)worker).DoWork().Success ? 0 : 1;
+        return worker.DoWork().Success ? 0 : 1;
     }
 
     /// <summary>

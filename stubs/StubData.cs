@@ -25,6 +25,11 @@ namespace Stubs
                 return JObject.Load(r);
         }
 
+        public static void Zapisz(string plik, JObject o)
+        {
+            File.WriteAllText(plik, o.ToString());
+        }
+
         /// <summary>
         /// lista o tej nazwie w obiekcie JSON, dodana pusta, gdy jej brak
         /// </summary>

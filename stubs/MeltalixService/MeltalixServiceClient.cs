@@ -130,7 +130,7 @@ namespace Meltalix.Business.MeltalixService
 
         private static void Zapisz(string nip, JObject firma)
         {
-            File.WriteAllText(StubData.Path("kadryapi", nip + ".json"), firma.ToString());
+            StubData.Zapisz(StubData.Path("kadryapi", nip + ".json"), firma);
         }
 
         private static JObject Firma(string nip)

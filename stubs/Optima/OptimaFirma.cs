@@ -47,7 +47,7 @@ namespace Optima
             if (lista.Any(a => (string)a["Akronim"] == n.Pracownik.Akronim && (DateTime)a["Od"] <= n.Do && (DateTime)a["Do"] >= n.Od))
                 throw new Exception("Nieobecność nakłada się na istniejącą nieobecność pracownika " + n.Pracownik.Akronim);
             lista.Add(new JObject { ["Akronim"] = n.Pracownik.Akronim, ["Od"] = n.Od, ["Do"] = n.Do, ["Typ"] = n.Typ });
-            File.WriteAllText(plik, dane.ToString());
+            StubData.Zapisz(plik, dane);
         }
 
         public void AddCzasPracyUmowaZlecenie(UmowaZlecenieItem umowa)
@@ -61,7 +61,7 @@ namespace Optima
                 czasy.Where(a => (int)a["Miesiac"] == c.Miesiac && (int)a["Rok"] == c.Rok).ToList().ForEach(a => a.Remove());
                 czasy.Add(JObject.FromObject(c));
             }
-            File.WriteAllText(plik, dane.ToString());
+            StubData.Zapisz(plik, dane);
         }
 
         private JObject Wczytaj()
