@@ -41,15 +41,13 @@ namespace Kadry.Tests
             Assert.Contains("Wysłano raport Lista pracowników do klienta FIRMA1", Log);
         }
 
-        [Fact]
-        public void Blad_wydruku_jest_logowany_i_nic_nie_jest_wysylane()
+        private void UruchomZDrukarka(string skrypt)
         {
-            Wydruki(Klient("FIRMA1", Pracownik(4, "KOWALSKI", "Jan", "Kowalski", TypZatrudnienia.Umowa)));
             string drukarka = Path.Combine(ContextApp.START_APP_PATH, "MeltalixPrinter.exe");
             File.Move(drukarka, drukarka + ".kopia");
             try
             {
-                File.WriteAllText(drukarka, "#!/bin/sh\necho 'ERR|Brak szablonu wydruku'\n");
+                File.WriteAllText(drukarka, "#!/bin/sh\n" + skrypt + "\n");
                 File.SetUnixFileMode(drukarka, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
 
                 Uruchom("SendRaportyWorker", "ADMIN", Haslo);
@@ -58,9 +56,29 @@ namespace Kadry.Tests
             {
                 File.Move(drukarka + ".kopia", drukarka, true);
             }
+        }
+
+        [Fact]
+        public void Blad_wydruku_jest_logowany_i_nic_nie_jest_wysylane()
+        {
+            Wydruki(Klient("FIRMA1", Pracownik(4, "KOWALSKI", "Jan", "Kowalski", TypZatrudnienia.Umowa)));
+
+            UruchomZDrukarka("echo 'ERR|Brak szablonu wydruku'");
 
             Assert.Contains("Błąd wykonania wydruku Lista pracowników - Brak szablonu wydruku", Log);
             Assert.Null(Serwis()["received"]);
+        }
+
+        [Fact]
+        public void Raport_odrzucony_przez_usluge_jest_bledem_wysylania()
+        {
+            Wydruki(Klient("FIRMA1", Pracownik(4, "KOWALSKI", "Jan", "Kowalski", TypZatrudnienia.Umowa)));
+            string pusty = Path.Combine(Dir, "pusty.txt");
+            File.WriteAllText(pusty, "");
+
+            UruchomZDrukarka("echo 'OK|" + pusty + "'");
+
+            Assert.Contains("Błąd wysyłania do OD - Lista pracowników: Pusty dokument: Lista pracownikow", Log);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in: usługa kadrowa biura (SOAP, referencja Meltalix.Business.MeltalixService) i jej klient, niedostępne tutaj.
 // Mały działający zastępnik nad plikami STUB_DATA/kadryapi: konto.json (klucz API konta biura) i <NIP>.json (dane firmy).
 // login wydaje klucz sesji; wywołanie z nieznanym kluczem sesji albo cudzym kluczem API rzuca wyjątek (błąd SOAP).
+// Pusty dokument usługa odrzuca komunikatem w errMsg.
 using Newtonsoft.Json.Linq;
 using Stubs;
 using System;
@@ -87,10 +88,12 @@ namespace Meltalix.Business.MeltalixService
         public void sendHrDocument(string sessionKey, string apiKey, string nip, string docBase64, string name, string subject, string note, string type, out string errMsg)
         {
             Sprawdz(sessionKey, apiKey);
+            errMsg = string.IsNullOrEmpty(docBase64) ? "Pusty dokument: " + name : string.Empty;
+            if (errMsg.Length > 0)
+                return;
             JObject firma = Firma(nip);
             StubData.Lista(firma, "received").Add(new JObject { ["name"] = name, ["subject"] = subject, ["note"] = note, ["type"] = type, ["content"] = docBase64 });
             Zapisz(nip, firma);
-            errMsg = string.Empty;
         }
 
         private static T[] Wybierz<T>(string nip, string nazwa, Func<JToken, bool> warunek)

@@ -308,10 +308,10 @@ namespace Common.Kadry
             WydrukResult res = WykonajWydruk(w.WydrukId, v, zaznaczenia);
             if (res.Ok)
             {
-                kadrySynchronization.SendRaport(res.Message, EncodingTools.ToLatin(w.WydrukNazwa), EncodingTools.ToLatin(w.WydrukNazwa), "", w.WydrukTyp);
-                string msg = "Wysłano raport " + w.WydrukNazwa + " do klienta " + w.Klient.OptimaLogin;
+                KadryApiResult sent = kadrySynchronization.SendRaport(res.Message, EncodingTools.ToLatin(w.WydrukNazwa), EncodingTools.ToLatin(w.WydrukNazwa), "", w.WydrukTyp);
+                string msg = sent.IsError ? Langs.Kadry.BladWyslania + " - " + w.WydrukNazwa + ": " + sent.ErrorMsg : "Wysłano raport " + w.WydrukNazwa + " do klienta " + w.Klient.OptimaLogin;
                 if (progress != null)
-                    progress.Report(new ProgressItem(ProgressDialogFlag.None) { Value = i, Label = msg });
+                    progress.Report(new ProgressItem(sent.IsError ? ProgressDialogFlag.Error : ProgressDialogFlag.None) { Value = i, Label = msg });
                 AddEvent(KadrySendEventType.Process, msg);
             }
             else

@@ -48,6 +48,11 @@ namespace Common.Kadry
                     EncodingTools.ToLatin(p.Stanowisko),
                     company_nip,
                     out errMsg);
+                if (!string.IsNullOrEmpty(errMsg))
+                {
+                    result.IsError = true;
+                    result.ErrorMsg = errMsg;
+                }
             }
             catch (Exception ex)
             {
@@ -78,6 +83,11 @@ namespace Common.Kadry
                     company_nip,
                     out errMsg
                     );
+                if (!string.IsNullOrEmpty(errMsg))
+                {
+                    result.IsError = true;
+                    result.ErrorMsg = errMsg;
+                }
             }
             catch (Exception ex)
             {
@@ -99,13 +109,16 @@ namespace Common.Kadry
             {
                 service.GetSessionKey();
                 string errMsg;
-                return service.Service.getEmployeeAbsences(service.GetSessionKey(), ContextApp.API_KEY,
+                absenceItem[] absences = service.Service.getEmployeeAbsences(service.GetSessionKey(), ContextApp.API_KEY,
                     Common.Functions.EncodingTools.ToLatin(prac.Akronim.Trim()),
                     okres.Year.ToString(),
                     okres.Month.ToString(),
                     company_nip,
                     out errMsg
-                    ).Select(a => new NieobecnoscItem() { Pracownik = prac, Od = Converters.StringToDate(a.start), Do = Converters.StringToDate(a.stop), Typ = Convert.ToInt32(a.type) }).ToList();
+                    );
+                if (!string.IsNullOrEmpty(errMsg))
+                    throw new Exception(errMsg);
+                return absences.Select(a => new NieobecnoscItem() { Pracownik = prac, Od = Converters.StringToDate(a.start), Do = Converters.StringToDate(a.stop), Typ = Convert.ToInt32(a.type) }).ToList();
             }
             catch (Exception ex)
             {
@@ -125,6 +138,8 @@ namespace Common.Kadry
             {
                 parttimeTimeItem[] result = service.Service.getParttimeWorkTime(service.GetSessionKey(),
                 ContextApp.API_KEY, item.NumerUmowy, company_nip, out errMsg);
+                if (!string.IsNullOrEmpty(errMsg))
+                    throw new Exception(errMsg);
                 item.CzasPracyItems = result.Select(a => new CzasPracyItem()
                 { CzasPracy = TimeSpan.FromMinutes(Convert.ToInt32(a.hours) * 60 + Convert.ToInt32(a.minutes)),
                     Miesiac = Convert.ToInt32(a.month), Rok = Convert.ToInt32(a.year) })
@@ -135,14 +150,20 @@ namespace Common.Kadry
         public hrUserDocument[] GetFiles(DateTime start, DateTime end)
         {
             string errMsg;
-            return service.Service.getHrUserDocuments(service.GetSessionKey(), ContextApp.API_KEY,
+            hrUserDocument[] files = service.Service.getHrUserDocuments(service.GetSessionKey(), ContextApp.API_KEY,
                 company_nip, start.ToString("yyyy-MM-dd"), end.ToString("yyyy-MM-dd"), out errMsg);
+            if (!string.IsNullOrEmpty(errMsg))
+                throw new Exception(errMsg);
+            return files;
         }
 
         public string GetOneFile(string id)
         {
             string errMsg;
-            return service.Service.getHrUserDocumentById(service.GetSessionKey(), ContextApp.API_KEY, id, out errMsg);
+            string file = service.Service.getHrUserDocumentById(service.GetSessionKey(), ContextApp.API_KEY, id, out errMsg);
+            if (!string.IsNullOrEmpty(errMsg))
+                throw new Exception(errMsg);
+            return file;
         }
 
         public KadryApiResult SendRaport(string file, string name, string subject, string note, WydrukTyp type)
@@ -155,6 +176,11 @@ namespace Common.Kadry
                 service.Service.sendHrDocument(service.GetSessionKey(), ContextApp.API_KEY, company_nip, 
                     docBase64, name, subject, note, 
                     ((int)type).ToString(), out errMsg);
+                if (!string.IsNullOrEmpty(errMsg))
+                {
+                    result.IsError = true;
+                    result.ErrorMsg = errMsg;
+                }
             }
             catch (Exception ex)
             {
