@@ -88,12 +88,15 @@ namespace Meltalix.Business.MeltalixService
         public void sendHrDocument(string sessionKey, string apiKey, string nip, string docBase64, string name, string subject, string note, string type, out string errMsg)
         {
             Sprawdz(sessionKey, apiKey);
-            errMsg = string.IsNullOrEmpty(docBase64) ? "Pusty dokument: " + name : string.Empty;
-            if (errMsg.Length > 0)
+            if (string.IsNullOrEmpty(docBase64))
+            {
+                errMsg = "Pusty dokument: " + name;
                 return;
+            }
             JObject firma = Firma(nip);
             StubData.Lista(firma, "received").Add(new JObject { ["name"] = name, ["subject"] = subject, ["note"] = note, ["type"] = type, ["content"] = docBase64 });
             Zapisz(nip, firma);
+            errMsg = string.Empty;
         }
 
         private static T[] Wybierz<T>(string nip, string nazwa, Func<JToken, bool> warunek)

@@ -48,11 +48,7 @@ namespace Common.Kadry
                     EncodingTools.ToLatin(p.Stanowisko),
                     company_nip,
                     out errMsg);
-                if (!string.IsNullOrEmpty(errMsg))
-                {
-                    result.IsError = true;
-                    result.ErrorMsg = errMsg;
-                }
+                CheckErrMsg(errMsg);
             }
             catch (Exception ex)
             {
@@ -83,11 +79,7 @@ namespace Common.Kadry
                     company_nip,
                     out errMsg
                     );
-                if (!string.IsNullOrEmpty(errMsg))
-                {
-                    result.IsError = true;
-                    result.ErrorMsg = errMsg;
-                }
+                CheckErrMsg(errMsg);
             }
             catch (Exception ex)
             {
@@ -116,8 +108,7 @@ namespace Common.Kadry
                     company_nip,
                     out errMsg
                     );
-                if (!string.IsNullOrEmpty(errMsg))
-                    throw new Exception(errMsg);
+                CheckErrMsg(errMsg);
                 return absences.Select(a => new NieobecnoscItem() { Pracownik = prac, Od = Converters.StringToDate(a.start), Do = Converters.StringToDate(a.stop), Typ = Convert.ToInt32(a.type) }).ToList();
             }
             catch (Exception ex)
@@ -138,8 +129,7 @@ namespace Common.Kadry
             {
                 parttimeTimeItem[] result = service.Service.getParttimeWorkTime(service.GetSessionKey(),
                 ContextApp.API_KEY, item.NumerUmowy, company_nip, out errMsg);
-                if (!string.IsNullOrEmpty(errMsg))
-                    throw new Exception(errMsg);
+                CheckErrMsg(errMsg);
                 item.CzasPracyItems = result.Select(a => new CzasPracyItem()
                 { CzasPracy = TimeSpan.FromMinutes(Convert.ToInt32(a.hours) * 60 + Convert.ToInt32(a.minutes)),
                     Miesiac = Convert.ToInt32(a.month), Rok = Convert.ToInt32(a.year) })
@@ -152,8 +142,7 @@ namespace Common.Kadry
             string errMsg;
             hrUserDocument[] files = service.Service.getHrUserDocuments(service.GetSessionKey(), ContextApp.API_KEY,
                 company_nip, start.ToString("yyyy-MM-dd"), end.ToString("yyyy-MM-dd"), out errMsg);
-            if (!string.IsNullOrEmpty(errMsg))
-                throw new Exception(errMsg);
+            CheckErrMsg(errMsg);
             return files;
         }
 
@@ -161,9 +150,17 @@ namespace Common.Kadry
         {
             string errMsg;
             string file = service.Service.getHrUserDocumentById(service.GetSessionKey(), ContextApp.API_KEY, id, out errMsg);
+            CheckErrMsg(errMsg);
+            return file;
+        }
+
+        /// <summary>
+        /// odmowa usługi (komunikat w errMsg) jako wyjątek
+        /// </summary>
+        private static void CheckErrMsg(string errMsg)
+        {
             if (!string.IsNullOrEmpty(errMsg))
                 throw new Exception(errMsg);
-            return file;
         }
 
         public KadryApiResult SendRaport(string file, string name, string subject, string note, WydrukTyp type)
@@ -176,11 +173,7 @@ namespace Common.Kadry
                 service.Service.sendHrDocument(service.GetSessionKey(), ContextApp.API_KEY, company_nip, 
                     docBase64, name, subject, note, 
                     ((int)type).ToString(), out errMsg);
-                if (!string.IsNullOrEmpty(errMsg))
-                {
-                    result.IsError = true;
-                    result.ErrorMsg = errMsg;
-                }
+                CheckErrMsg(errMsg);
             }
             catch (Exception ex)
             {
