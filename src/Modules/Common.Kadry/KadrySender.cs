@@ -155,7 +155,6 @@ namespace Common.Kadry
             if (progress != null)
                 progress.Report(new ProgressItem(ProgressDialogFlag.None) { Value = 0, Label = Langs.Kadry.ZaczynamDzialanie });
             int i = 1;
-            int readCount = 0;
             foreach (PracownikItem prac in item.Pracownicy)
             {
                 try
@@ -163,7 +162,6 @@ namespace Common.Kadry
                     if (progress != null)
                         progress.Report(new ProgressItem(ProgressDialogFlag.None) { Value = i, Label = "Pobieranie nieobecności pracownika " + prac.ImieNazwisko });
                     AddOneNieobecnosc(prac, item.Okres, progress, i);
-                    readCount++;
                 }
                 catch (Exception e)
                 {
@@ -284,7 +282,6 @@ namespace Common.Kadry
 
             foreach (WydrukKadry w in item.Wydruki)
             {
-                Dictionary<string, WydrukVar> v = new Dictionary<string, WydrukVar> { };
                 if (w.WydrukTyp == WydrukTyp.WydrukListPlac)
                 {
                     foreach (ListaPlacItem lp in item.ListyPlac)
