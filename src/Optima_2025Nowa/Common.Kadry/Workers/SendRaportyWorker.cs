@@ -23,11 +23,11 @@ namespace Common.Kadry.Workers
             var prac = kadryFk.GetPracownicy(false);
 
             //kadrowe
-            SendReportItem sendScheduleItem = new SendReportItem();
-            sendScheduleItem.Pracownicy = prac;
-            sendScheduleItem.Wydruki = wTypes;
+            SendReportItem sendReportItem = new SendReportItem();
+            sendReportItem.Pracownicy = prac;
+            sendReportItem.Wydruki = wTypes;
 
-            kadrySender.SendReports(null, sendScheduleItem);
+            kadrySender.SendReports(null, sendReportItem);
         }
     }
 }
