@@ -1,6 +1,6 @@
 namespace Common.Kadry.Langs {
     /// <summary>
-    ///   Klasa zasobu fortowanego, do wyszukiwania zlokalizowanych ciągów itp.
+    ///   Klasa zasobu silnie typizowanego, do wyszukiwania zlokalizowanych ciągów itp.
     /// </summary>
     // Ta klasa została wygenerowana automatycznie za pomocą narzędzia StronglyTypedResourceBuilder.
     // klasy za pośrednictwem narzędzia, takiego jak ResGen lub Visual Studio.
@@ -35,7 +35,7 @@ namespace Common.Kadry.Langs {
         
         /// <summary>
         ///   Przesłania właściwość CurrentUICulture bieżącego wątku dla wszystkich
-        ///   przypadków przeszukiwania zasobu za pomocą tej klasy zasobu fortowanego.
+        ///   przypadków przeszukiwania zasobu za pomocą tej klasy zasobu silnie typizowanego.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         public static global::System.Globalization.CultureInfo Culture {
